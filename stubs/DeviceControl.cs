@@ -57,14 +57,7 @@ namespace BradeVel.BaseClasses.EditDriver
 			}
 
 			strAddress = Convert.ToString(m_api["dev,address"]);
-			string strMatch = "";
-			foreach (string strType in m_Tbl.Values)
-			{
-				if (strType.Length > strMatch.Length && strAddress.StartsWith(strType, StringComparison.Ordinal))
-				{
-					strMatch = strType;
-				}
-			}
+			string strMatch = DriverAPI.LongestPrefix(strAddress, m_Tbl.Values);
 			oCombo.Text = strMatch == "" ? "..." : strMatch;
 			oEdit.Text = strAddress.Substring(strMatch.Length);
 			return 0;

@@ -2,6 +2,7 @@
 // the editor hands each panel as m_api. It keeps the settings by key and parses and prints the
 // PLC's device addresses.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using BradeVel.Utility;
@@ -52,14 +53,7 @@ namespace BradeVel.BaseClasses.EditDriver
 		public uint StringToDeviceItem(ushort usModel, string strAddress, ref byte[] Bytes, bool bWordOnly)
 		{
 			Dictionary<string, ushort> oDevices = bWordOnly ? m_BitDevices : m_WordDevices;
-			string strPrefix = "";
-			foreach (string strKey in oDevices.Keys)
-			{
-				if (strKey.Length > strPrefix.Length && strAddress.StartsWith(strKey, StringComparison.Ordinal))
-				{
-					strPrefix = strKey;
-				}
-			}
+			string strPrefix = LongestPrefix(strAddress, oDevices.Keys);
 			ushort usCode = oDevices[strPrefix];
 			string strNumber = strAddress.Substring(strPrefix.Length);
 			string strBit = null;
@@ -84,6 +78,22 @@ namespace BradeVel.BaseClasses.EditDriver
 			Bytes[3] = (byte)(usCode >> 8);
 			BitConverter.GetBytes(uiNumber).CopyTo(Bytes, 4);
 			return 0;
+		}
+
+		/// <summary>
+		/// The longest of Prefixes that strAddress begins with, "" for none.
+		/// </summary>
+		internal static string LongestPrefix(string strAddress, IEnumerable Prefixes)
+		{
+			string strMatch = "";
+			foreach (string strPrefix in Prefixes)
+			{
+				if (strPrefix.Length > strMatch.Length && strAddress.StartsWith(strPrefix, StringComparison.Ordinal))
+				{
+					strMatch = strPrefix;
+				}
+			}
+			return strMatch;
 		}
 
 		/// <summary>
